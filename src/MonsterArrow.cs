@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class MonsterArrow : MonoBehaviour {
+    public float damage;
+
+    private HealthControl hc;
+    private CastleControl cc;
+    private float durtionTime = 2f;
+
+    // Use this for initialization
+    void Start () {
+        hc = HealthControl.GetInstance();
+        cc = CastleControl.GetInstance();
+    }
+
+    // Update is called once per frame
+    void Update () {
+        // 25 units per second for two seconds gives about 50 units of range.
+        transform.Translate(Vector3.forward * Time.deltaTime * 25);
+
+        durtionTime -= Time.deltaTime;
+
+        if (durtionTime <= 0)
+        {
+            PathologicalGames.PoolManager.Pools["SkillCache"].Despawn(transform);
+            // Reset for reuse: Start runs once per pooled instance, so each spawn needs a fresh
+            // two seconds.
+            durtionTime = 2f;
+        }
+    }
+    void OnTriggerEnter(Collider col)
+    {
+        if (col.gameObject.tag == "Player")
+        {
+            hc.PlayerHit(damage);
+
+            // Skip despawning an arrow already inactive in the pool.
+            if (gameObject.transform.gameObject.activeInHierarchy)
+            {
+                PathologicalGames.PoolManager.Pools["SkillCache"].Despawn(transform);
+            }
+        }
+        if(col.gameObject.tag == "Castle")
+        {
+            cc.CastleHit(damage);
+
+            if (gameObject.transform.gameObject.activeInHierarchy)
+            {
+                PathologicalGames.PoolManager.Pools["SkillCache"].Despawn(transform);
+            }
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using UnityEngine;
+using PathologicalGames;
+
+public class MonsterFireBall : MonoBehaviour {
+
+	bool isOnce;
+	public float damage;
+	HealthControl hc;
+	CastleControl cc;
+	float durtionTime =2;
+
+	void Start () {
+		hc = HealthControl.GetInstance();
+		cc =CastleControl.GetInstance ();
+	}
+
+	void Update () {
+		// Moves along its own forward axis at 15 units per second, so it travels 30 units in its 2
+		// second life.
+		transform.Translate(Vector3.forward*Time.deltaTime*15);
+
+		durtionTime -=Time.deltaTime;
+		if(durtionTime<=0){
+			PoolManager.Pools["SkillCache"].Despawn(transform);
+			durtionTime =2;
+		}
+	}
+
+	void OnTriggerEnter(Collider col){
+		if(col.gameObject.tag.Equals("Player")){
+			hc.PlayerHit(damage);
+            // A hit may arrive after the timer has already despawned this instance; the check
+            // avoids despawning twice.
+            if (transform.gameObject.activeInHierarchy)
+            {
+                PoolManager.Pools["SkillCache"].Despawn(transform);
+            }
+		}
+		// Player and castle are checked separately, so each tag applies its own damage.
+		if(col.gameObject.tag.Equals("Castle")){
+			cc.CastleHit(damage);
+            if (transform.gameObject.activeInHierarchy)
+            {
+                PoolManager.Pools["SkillCache"].Despawn(transform);
+            }
+		}
+	}
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+using PathologicalGames;
+
+public class MonsterLightBall : MonoBehaviour {
+
+	bool isOnce;
+	public float damage;
+	HealthControl hc;
+	CastleControl cc;
+	float durtionTime =2;
+	
+	void Start () {
+		hc = HealthControl.GetInstance();
+		cc =CastleControl.GetInstance ();
+	}
+	
+	void Update () {
+		// 20 units per second over a 2 second life gives a range of 40 units.
+		transform.Translate(Vector3.forward*Time.deltaTime*20);
+		
+		durtionTime -=Time.deltaTime;
+		if(durtionTime<=0){
+			PoolManager.Pools["SkillCache"].Despawn(transform);
+			durtionTime =2;
+		}
+	}
+	
+	void OnTriggerEnter(Collider col){
+		if(col.gameObject.tag.Equals("Player")){
+			hc.PlayerHit(damage);
+            // Skips a second despawn if this instance is already inactive.
+            if (transform.gameObject.activeInHierarchy)
+            {
+                PoolManager.Pools["SkillCache"].Despawn(transform);
+            }
+		}
+		if(col.gameObject.tag.Equals("Castle")){
+			cc.CastleHit(damage);
+            if (transform.gameObject.activeInHierarchy)
+            {
+                PoolManager.Pools["SkillCache"].Despawn(transform);
+            }
+		}
+	}
+}

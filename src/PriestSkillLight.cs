@@ -1,0 +1,38 @@
+using UnityEngine;
+using PathologicalGames;
+
+public class PriestSkillLight : MonoBehaviour {
+	GameObject player;
+	bool isOnce;
+	float durtionTime  = 2;
+
+	void Start () {
+	
+	}
+	
+
+	void Update () {
+		if(!isOnce){
+			if(player ==null){
+				player = GameObject.FindGameObjectWithTag("Player");
+			}
+			gameObject.transform.position = player.transform.position;
+            HealthPlayer hp = player.GetComponent<HealthPlayer>();
+			// Heals 200 per skill level, so level 3 heals 600, clamped to MaxHealth below.
+			hp.CurrentHealth += 200* GameState.GetInstance().GetSkillLevel(1);
+			if(hp.CurrentHealth >hp.MaxHealth){
+				hp.CurrentHealth = hp.MaxHealth;
+			}
+			// Refresh the health display after the change.
+			HealthControl.GetInstance().HpRefresh();
+			isOnce = true;
+		}
+
+		durtionTime -=Time.deltaTime;
+		if(durtionTime<=0){
+			PoolManager.Pools["SkillCache"].Despawn(transform);
+			isOnce =false;
+			durtionTime =2;
+		}
+	}
+}
