@@ -142,7 +142,7 @@ public class RechargeUI : MonoBehaviour {
         if (msg != null)
         {
             int count = int.Parse(msg);
-            if (GameConfig.currentScene == GameScene.MainScene)
+            if (GameConfig.currentScene == GameScene.PlayScene)
             {
                 HealthControl.GetInstance().ChangeJewels(count, true);
             }

@@ -1,0 +1,31 @@
+using UnityEngine;
+/// <summary>
+/// Saved values; Flush writes them out.
+/// </summary>
+public class GameData
+{
+	public static int GetInt (string key, int defaultValue)
+	{
+		return PlayerPrefs.GetInt (key, defaultValue);
+	}
+
+	public static void SetInt (string key, int value)
+	{
+		PlayerPrefs.SetInt (key, value);
+	}
+
+	public static bool GetBool (string key, bool defaultValue)
+	{
+		return PlayerPrefs.GetInt (key, defaultValue ? 1 : 0) == 1;
+	}
+
+	public static void SetBool (string key, bool value)
+	{
+		PlayerPrefs.SetInt (key, value ? 1 : 0);
+	}
+
+	public static void Flush ()
+	{
+		PlayerPrefs.Save ();
+	}
+}

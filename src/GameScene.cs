@@ -1,0 +1,5 @@
+public enum GameScene
+{
+	HomePageScene,
+	PlayScene
+}

@@ -1,0 +1,6 @@
+public enum RolePlayer
+{
+	Knight,
+	Priest,
+	Wizard
+}
