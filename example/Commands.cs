@@ -36,11 +36,13 @@ public static class Commands
 		return PoolManager.Pools["SkillCache"].Spawn (prefab, hero.position, hero.rotation);
 	}
 
+	// The first active object of that name, a spawned one ("name(Clone)") first.
 	public static GameObject Find (string name)
 	{
-		foreach (GameObject go in Engine.Objects)
-			if (go.activeInHierarchy && (go.name == name || go.name == name + "(Clone)"))
-				return go;
+		foreach (string wanted in new string[] { name + "(Clone)", name })
+			foreach (GameObject go in Engine.Objects)
+				if (go.activeInHierarchy && go.name == wanted)
+					return go;
 		return null;
 	}
 
