@@ -16,7 +16,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3 (float x, float y) : this (x, y, 0) { }
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
 		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
@@ -61,7 +60,6 @@ namespace UnityEngine
 		}
 		// Unity applies z, then x, then y.
 		public static Quaternion Euler (Vector3 e) { return AngleAxis (e.y, Vector3.up) * AngleAxis (e.x, Vector3.right) * AngleAxis (e.z, Vector3.forward); }
-		public static Quaternion Euler (float x, float y, float z) { return Euler (new Vector3 (x, y, z)); }
 		public static Quaternion Inverse (Quaternion q) { return new Quaternion (-q.x, -q.y, -q.z, q.w); }
 		public static Quaternion FromToRotation (Vector3 from, Vector3 to)
 		{
@@ -151,10 +149,8 @@ namespace UnityEngine
 		// Halves go to the even neighbour, as in Unity.
 		public static int RoundToInt (float f) { return (int)Math.Round (f); }
 		public static float Abs (float f) { return Math.Abs (f); }
-		public static int Abs (int i) { return Math.Abs (i); }
 		public static float Pow (float f, float p) { return (float)Math.Pow (f, p); }
 		public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-		public static int Clamp (int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Min (float a, float b) { return a < b ? a : b; }
 	}
 

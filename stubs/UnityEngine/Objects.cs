@@ -40,7 +40,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component> ();
 		internal bool active = true, asset;
 
-		public GameObject () : this ("New Game Object") { }
 		public GameObject (string name)
 		{
 			this.name = name;

@@ -466,7 +466,7 @@ namespace UnityEngine
 		public static float timeScale = 1;
 	}
 
-	public enum KeyCode { None, Return, Escape, Space, Menu, F12 }
+	public enum KeyCode { None, Return, Escape, Menu, F12 }
 
 	// Axes and keys the host set hold for one frame.
 	public static class Input
