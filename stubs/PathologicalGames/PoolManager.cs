@@ -14,11 +14,10 @@ namespace PathologicalGames
 	{
 		public string poolName = string.Empty;
 		public Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject> ();
-		List<Transform> instances = new List<Transform> ();
+		readonly List<Transform> instances = new List<Transform> ();
 
 		void Awake ()
 		{
-			instances = new List<Transform> ();
 			PoolManager.Pools[poolName] = this;
 		}
 
