@@ -409,7 +409,6 @@ namespace UnityEngine
 				return;
 			}
 			routines.Remove (r);
-			r.handle.done = true;
 		}
 
 		class Routine
@@ -427,10 +426,6 @@ namespace UnityEngine
 					return false;
 				if (wait is WaitForSeconds)
 					return Time.time >= until - 1e-5f;
-				if (wait is AsyncOperation)
-					return ((AsyncOperation)wait).isDone;
-				if (wait is Coroutine)
-					return ((Coroutine)wait).done;
 				return true;
 			}
 		}
@@ -438,10 +433,7 @@ namespace UnityEngine
 
 	public class YieldInstruction { }
 
-	public class Coroutine : YieldInstruction
-	{
-		internal bool done;
-	}
+	public class Coroutine : YieldInstruction { }
 
 	public sealed class WaitForSeconds : YieldInstruction
 	{
@@ -455,7 +447,6 @@ namespace UnityEngine
 	{
 		internal int scene;
 		public float progress { get; internal set; }
-		public bool isDone { get { return progress >= 1; } }
 		public bool allowSceneActivation { get; set; }
 	}
 
