@@ -373,6 +373,8 @@ public class PlayUI : MonoBehaviour
         //属性点提升
         playerMaxHp = hc.GetPlayerMaxHp();
         playerMaxMp = hc.GetPlayerMaxMp();
+        playerHit();
+        magicUsed();
         //玩家升级需要经验
         playerLevelUpExp = gs.GetLevelUpExp(hc.GetCurrentLevel());
         //玩家血量回复速度
@@ -578,9 +580,10 @@ public class PlayUI : MonoBehaviour
     private void ItemClick(GameObject obj)
     {
         ItemManger itemManger = ItemManger.GetInstance();
-        sellIndex = int.Parse(obj.name.Replace("Button", string.Empty)) - 1;
-        if (itemManger.GetItemArray()[sellIndex] != 0)
+        int index = int.Parse(obj.name.Replace("Button", string.Empty)) - 1;
+        if (itemManger.GetItemArray()[index] != 0)
         {
+            sellIndex = index;
             int price = itemManger.GetItemPrice(sellIndex);
             price /= 4;
             itemAttrTime = Time.time;

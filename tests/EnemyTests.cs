@@ -20,6 +20,7 @@ public class EnemyTests : GameTest
 			Kill (Enemy ());
 		Assert.Equal (0, hc.GetCurrentExp ());
 		Assert.Equal ("2", Label ("PlayUI/playerLevelNum"));
+		Assert.Equal ("880/880", Label ("PlayUI/playerHpNum"));
 		Assert.Equal ("Level up + 2", Label ("PlayUI/levelupBtn/Label"));
 	}
 

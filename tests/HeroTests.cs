@@ -108,6 +108,7 @@ public class HeroTests : GameTest
 		Assert.Equal ("Short Sword", Label ("PlayUI/itemInfo/ItemName"));
 		Assert.Equal ("Attack +12", Label ("PlayUI/itemInfo/ItemDesc"));
 		Assert.Equal ("150", Label ("PlayUI/itemInfo/SellBtn/Label"));
+		Click ("ItemClick", "Button3");
 		Click ("ItemSell", "SellBtn");
 		Assert.Equal ("350", Label ("PlayUI/playerCoinsNum"));
 		Assert.Equal (string.Empty, Sprite ("PlayUI/Button1"));
