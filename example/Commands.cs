@@ -1,6 +1,7 @@
 // The engine's part that a player's input plays: button clicks, keys, the stick, the network,
 // launchers spawning pooled prefabs and the physics reporting a touch; and what the screen shows.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using PathologicalGames;
@@ -8,6 +9,8 @@ using UnityEngine;
 
 public static class Commands
 {
+	static readonly Dictionary<string, Transform> spawned = new Dictionary<string, Transform> ();
+
 	// What an NGUI button does: sends handler(the button) to the active object that has it.
 	public static void Click (string handler, string button)
 	{
@@ -33,25 +36,28 @@ public static class Commands
 	public static Transform Spawn (string prefab)
 	{
 		Transform hero = GameObject.FindGameObjectWithTag ("Player").transform;
-		return PoolManager.Pools["SkillCache"].Spawn (prefab, hero.position, hero.rotation);
+		return spawned[prefab] = PoolManager.Pools["SkillCache"].Spawn (prefab, hero.position, hero.rotation);
 	}
 
-	// The first active object of that name, a spawned one ("name(Clone)") first.
-	public static GameObject Find (string name)
+	// The first (or the newest) active object of that name, a spawned one ("name(Clone)") first.
+	public static GameObject Find (string name, bool newest = false)
 	{
 		foreach (string wanted in new string[] { name + "(Clone)", name })
-			foreach (GameObject go in Engine.Objects)
+			foreach (GameObject go in newest ? System.Linq.Enumerable.Reverse (Engine.Objects) : Engine.Objects)
 				if (go.activeInHierarchy && go.name == wanted)
 					return go;
 		return null;
 	}
 
-	// The physics report: the named object touches the first active object with the tag.
-	public static void Hit (string name, string tag)
+	// The physics report: the most recently spawned object of that name touches the active object
+	// named target, else the first active object with that tag.
+	public static void Hit (string name, string target)
 	{
-		GameObject mover = Find (name), other = GameObject.FindGameObjectWithTag (tag);
+		Transform last;
+		GameObject mover = spawned.TryGetValue (name, out last) && last.gameObject.activeInHierarchy ? last.gameObject : Find (name, true);
+		GameObject other = Find (target) ?? GameObject.FindGameObjectWithTag (target);
 		if (mover == null || other == null)
-			Console.WriteLine ("nothing to hit: " + name + " -> " + tag);
+			Console.WriteLine ("nothing to hit: " + name + " -> " + target);
 		else
 			Engine.Trigger (mover, other);
 	}
@@ -100,6 +106,9 @@ public static class Commands
 
 	static float Number (string s) { return float.Parse (s, CultureInfo.InvariantCulture); }
 
+	// The words from index on, as one name that may hold spaces.
+	static string Rest (string[] w, int index) { return string.Join (" ", w, index, w.Length - index); }
+
 	// One typed command; the game then runs on a frame, as it would under the engine.
 	public static void Execute (string line)
 	{
@@ -131,16 +140,19 @@ public static class Commands
 			Spawn (w[1]);
 			break;
 		case "hit":
-			Hit (w[1], w[2]);
+			Hit (string.Join (" ", w, 1, w.Length - 2), w[w.Length - 1]);
+			break;
+		case "magic":
+			HealthControl.GetInstance ().UseMagic (int.Parse (w[1]), Rest (w, 2));
 			break;
 		case "show":
 			Show ();
 			return;
 		case "inspect":
-			Inspect (w[1]);
+			Inspect (Rest (w, 1));
 			return;
 		default:
-			Console.WriteLine ("commands: click <Handler> <Button>, wait <s>, key <KeyCode>, axis <h> <v>, stick <x> <y>, net on|off, spawn <prefab>, hit <object> <tag>, show, inspect <name>");
+			Console.WriteLine ("commands: click <Handler> <Button>, wait <s>, key <KeyCode>, axis <h> <v>, stick <x> <y>, net on|off, spawn <prefab>, magic <mana> [skill], hit <object> <target>, show, inspect <name>");
 			return;
 		}
 		Engine.Step ();

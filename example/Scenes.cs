@@ -75,6 +75,7 @@ public static class Scenes
 		Child<UITexture> (Child (home.logoPage, "Bg"), "Title");
 		home.rechargeObj = Recharge (home.gameObject);
 		Wire (home);
+		new GameObject ("Wheel").AddComponent<Wheel> ().vector = new Vector3 (0, 1, 0);
 	}
 
 	static void BuildPlay ()

@@ -11,6 +11,7 @@ public class HeroTests : GameTest
 		Engine.LoadScene (1);
 		Engine.Step ();
 		Assert.True (Obj ("PlayUI/help").activeSelf);
+		Assert.NotNull (Obj ("PlayUI/help").GetComponent<UITexture> ().mainTexture);
 		Assert.Equal (0f, Time.timeScale);
 		Click ("HelpClick", "Close");
 		Assert.Equal (1f, Time.timeScale);
@@ -87,6 +88,10 @@ public class HeroTests : GameTest
 		Click ("StoreBuy", "Item109");
 		Assert.Equal ("5", Label ("PlayUI/playerMpPointNum"));
 		Assert.Equal ("2", Label ("PlayUI/playerJewelsNum"));
+		hc.UseMagic (150, string.Empty);
+		Click ("PointClick", "MpMedicine");
+		Assert.Equal ("200/200", Label ("PlayUI/playerMpNum"));
+		Assert.Equal ("4", Label ("PlayUI/playerMpPointNum"));
 		Click ("StoreBuy", "Item107");
 		Assert.Equal ("Not enough jewels", Label ("PlayUI/stateTips"));
 		hc.PlayerHit (800);

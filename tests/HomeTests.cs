@@ -17,11 +17,20 @@ public class HomeTests : GameTest
 		Assert.Equal ("7", Label ("HomePageUI/killEnemy"));
 		Assert.Equal ("900", Label ("HomePageUI/bestScore"));
 		Assert.True (Obj ("HomePageUI/logoPage").activeSelf);
+		Assert.NotNull (Obj ("HomePageUI/logoPage/Bg/Title").GetComponent<UITexture> ().mainTexture);
 		Wait (2.1f);
 		Assert.False (Obj ("HomePageUI/logoPage").activeSelf);
 		Assert.Equal ("12", Label ("HomePageUI/jewel"));
 		Start ();
 		Assert.False (Obj ("HomePageUI/logoPage").activeSelf);
+	}
+
+	[Fact]
+	public void SceneryWheelTurnsSixtyDegreesASecond ()
+	{
+		Vector3 before = Obj ("Wheel").transform.forward;
+		Wait (1.5f);
+		Assert.InRange (Vector3.Angle (before, Obj ("Wheel").transform.forward), 89.9f, 90.1f);
 	}
 
 	[Fact]

@@ -501,13 +501,18 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		// A prefab the host registered under the path, else a text file under the build's
-		// Resources folder, else null.
+		// A prefab the host registered under the path, else an image (as a Texture2D named after
+		// the path) or a text file under the build's Resources folder, else null.
 		public static Object Load (string path)
 		{
 			Object found;
 			if (Engine.resources.TryGetValue (path, out found))
 				return found;
+			if (File.Exists (Path.Combine (AppContext.BaseDirectory, "Resources", path + ".png"))) {
+				Texture2D image = new Texture2D ();
+				image.name = path;
+				return image;
+			}
 			string file = Path.Combine (AppContext.BaseDirectory, "Resources", path + ".txt");
 			if (!File.Exists (file))
 				return null;
