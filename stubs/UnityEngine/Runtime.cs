@@ -508,17 +508,17 @@ namespace UnityEngine
 			Object found;
 			if (Engine.resources.TryGetValue (path, out found))
 				return found;
-			if (File.Exists (Path.Combine (AppContext.BaseDirectory, "Resources", path + ".png"))) {
+			string file = Path.Combine (AppContext.BaseDirectory, "Resources", path);
+			if (File.Exists (file + ".png")) {
 				Texture2D image = new Texture2D ();
 				image.name = path;
 				return image;
 			}
-			string file = Path.Combine (AppContext.BaseDirectory, "Resources", path + ".txt");
-			if (!File.Exists (file))
+			if (!File.Exists (file + ".txt"))
 				return null;
 			TextAsset text = new TextAsset ();
 			text.name = path;
-			text.text = File.ReadAllText (file);
+			text.text = File.ReadAllText (file + ".txt");
 			return text;
 		}
 	}
