@@ -72,5 +72,7 @@ public class DeadUI : MonoBehaviour {
 		}
 		reviveJewel =GameState.GetInstance().GetPlayerReviveJewel(HealthControl.GetInstance().GetCurrentLevel());
 		jewelCountLabel.text = ""+reviveJewel;
+		startTime = Time.time;
+		reviveTimeLabel.text  =revivieTitle+"  :  "+reviveTime;
 	}
 }

@@ -372,8 +372,9 @@ public class HomePageUI : MonoBehaviour {
 		HomePageEnable();
 		MainCameraMove();
 		// Restarts the full 180-second cycle so the pan started just above is not cut short by
-		// time left on the timer from before the config page opened.
+		// time left on the timer from before the config page opened; the next cycle resets.
 		moveTime = 180.0f;
+		isMove = false;
 	}
 
 	IEnumerator StartLoading(string scene) {

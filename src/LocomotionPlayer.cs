@@ -92,9 +92,9 @@ public class LocomotionPlayer : MonoBehaviour {
             // positive.
             direction = Vector3.Angle(rootDirection, moveDirection) / 180 * (axisSign.y < 0 ? -1 : 1);
 
-            // The step is a fifth of the raw input per frame along world axes, so full forward
-            // moves 0.2 units each frame.
-            root.Translate(new Vector3( horizontal/5, 0, vertical/5 ), Space.World);
+            // The step is a fifth of the input per frame along the camera-relative move direction,
+            // so full forward moves 0.2 units each frame.
+            root.Translate(moveDirection/5, Space.World);
             // Multiplying back by 180 turns the whole angle in one frame, so the model faces the
             // move direction at once.
             root.Rotate(Vector3.up, direction * 180);
@@ -116,9 +116,8 @@ public class LocomotionPlayer : MonoBehaviour {
         {
             walkRunId = Animator.StringToHash("walkRun");
 
-            float value = horizontal > vertical ? horizontal : vertical;
-
-            animator.SetFloat(walkRunId, speed, value, Time.deltaTime);
+            animator.SetFloat(walkRunId, speed, 0, Time.deltaTime);
+            animator.speed = 1;
         }
         else
         {

@@ -38,6 +38,7 @@ public class MonsterArrow : MonoBehaviour {
             if (gameObject.transform.gameObject.activeInHierarchy)
             {
                 PathologicalGames.PoolManager.Pools["SkillCache"].Despawn(transform);
+                durtionTime = 2f;
             }
         }
         if(col.gameObject.tag == "Castle")
@@ -47,6 +48,7 @@ public class MonsterArrow : MonoBehaviour {
             if (gameObject.transform.gameObject.activeInHierarchy)
             {
                 PathologicalGames.PoolManager.Pools["SkillCache"].Despawn(transform);
+                durtionTime = 2f;
             }
         }
     }

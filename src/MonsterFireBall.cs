@@ -34,6 +34,7 @@ public class MonsterFireBall : MonoBehaviour {
             if (transform.gameObject.activeInHierarchy)
             {
                 PoolManager.Pools["SkillCache"].Despawn(transform);
+                durtionTime =2;
             }
 		}
 		// Player and castle are checked separately, so each tag applies its own damage.
@@ -42,6 +43,7 @@ public class MonsterFireBall : MonoBehaviour {
             if (transform.gameObject.activeInHierarchy)
             {
                 PoolManager.Pools["SkillCache"].Despawn(transform);
+                durtionTime =2;
             }
 		}
 	}

@@ -32,6 +32,7 @@ public class MonsterLightBall : MonoBehaviour {
             if (transform.gameObject.activeInHierarchy)
             {
                 PoolManager.Pools["SkillCache"].Despawn(transform);
+                durtionTime =2;
             }
 		}
 		if(col.gameObject.tag.Equals("Castle")){
@@ -39,6 +40,7 @@ public class MonsterLightBall : MonoBehaviour {
             if (transform.gameObject.activeInHierarchy)
             {
                 PoolManager.Pools["SkillCache"].Despawn(transform);
+                durtionTime =2;
             }
 		}
 	}

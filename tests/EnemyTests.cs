@@ -104,11 +104,14 @@ public class EnemyTests : GameTest
 			float lost = 0;
 			foreach (string projectile in new string[] { "MonsterArrow", "MonsterFireBall", "MonsterLightBall" }) {
 				GameObject shot = Commands.Spawn (projectile).gameObject;
-				Engine.Step ();
+				Wait (1.5f);
 				float before = target == "Player" ? hc.PlayerCurrentHealth () : cc.GetCastleCurrentHp ();
 				Commands.Hit (projectile, target);
 				lost += before - (target == "Player" ? hc.PlayerCurrentHealth () : cc.GetCastleCurrentHp ());
 				Assert.False (shot.activeSelf);
+				Assert.Same (shot, Commands.Spawn (projectile).gameObject);
+				Wait (1);
+				Assert.True (shot.activeSelf);
 			}
 			Assert.Equal ((50 + 80 + 100) * 0.625f, lost, 2);
 		}

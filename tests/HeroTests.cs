@@ -228,6 +228,13 @@ public class HeroTests : GameTest
 		Commands.Execute ("stick 1 0");
 		Assert.Equal (0.2f, hero.position.x, 3);
 		Assert.Equal (1f, hero.forward.x, 3);
+		Commands.Execute ("stick 0 0");
+		Assert.Equal (2f, hero.GetComponent<Animator> ().speed);
+		Camera.main.transform.rotation = Quaternion.Euler (new Vector3 (0, 90, 0));
+		Commands.Execute ("axis 0 1");
+		Assert.Equal (0.4f, hero.position.x, 3);
+		Assert.Equal (1f, hero.GetComponent<Animator> ().speed);
+		Assert.Equal (1f, hero.GetComponent<Animator> ().GetFloat (Animator.StringToHash ("walkRun")));
 	}
 
 	[Fact]
