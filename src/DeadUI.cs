@@ -5,14 +5,14 @@ public class DeadUI : MonoBehaviour {
 	public UILabel reviveTimeLabel;
 	public UILabel jewelCountLabel;
 	public GameObject recharge;
-	string revivieTitle;
+	string reviveTitle;
 	float startTime;
 	int reviveTime;
 	int reviveJewel;
 	
 	void Start () {
 		gameObject.SetActive(false);
-		revivieTitle = Localization.instance.Get("reviveTime");
+		reviveTitle = Localization.instance.Get("reviveTime");
 	}
 	
 	void Update () {
@@ -20,7 +20,7 @@ public class DeadUI : MonoBehaviour {
 		// Counts down one whole second at a time using Time.time.
 		if(Time.time - startTime>1f){
 			reviveTime--;
-			reviveTimeLabel.text  =revivieTitle+"  :  "+reviveTime;
+			reviveTimeLabel.text  =reviveTitle+"  :  "+reviveTime;
 			
 			startTime = Time.time;
 		}
@@ -73,6 +73,6 @@ public class DeadUI : MonoBehaviour {
 		reviveJewel =GameState.GetInstance().GetPlayerReviveJewel(HealthControl.GetInstance().GetCurrentLevel());
 		jewelCountLabel.text = ""+reviveJewel;
 		startTime = Time.time;
-		reviveTimeLabel.text  =revivieTitle+"  :  "+reviveTime;
+		reviveTimeLabel.text  =reviveTitle+"  :  "+reviveTime;
 	}
 }

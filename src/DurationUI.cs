@@ -3,7 +3,7 @@ using UnityEngine;
 public class DurationUI : MonoBehaviour {
 	public Transform parentTransform;
 	GameObject skillDuration;
-	int postionX =220;
+	int positionX =220;
 
 	void Start () {
 		skillDuration =Resources.Load("Skill/SkillDuration") as GameObject;
@@ -36,7 +36,7 @@ public class DurationUI : MonoBehaviour {
 		// Everything after the first '#' is the sprite name and everything before it is the
 		// duration in seconds; a missing '#' makes the duration parse fail.
 		string str =temp.Substring(temp.IndexOf("#") +1,temp.Length - temp.IndexOf("#")-1);
-		Vector3 pos =new Vector3(postionX,-170,0);
+		Vector3 pos =new Vector3(positionX,-170,0);
         GameObject go = Instantiate(skillDuration) as GameObject;
 		go.GetComponent<UISprite>().spriteName =str;
       	go.transform.parent = parentTransform;
@@ -44,7 +44,7 @@ public class DurationUI : MonoBehaviour {
         go.transform.localScale = Vector3.one;
 		go.GetComponent<DurationDisplay>().time = float.Parse(temp.Substring(0,temp.IndexOf("#")));
 		// Each active skill timer is placed 75 units to the right of the one before.
-		postionX +=75;
+		positionX +=75;
     }
     void UseBuffer(string temp)
     {
@@ -63,6 +63,6 @@ public class DurationUI : MonoBehaviour {
 	
 	void Retry(){
 		// Frees one slot so the next skill timer shifts back 75 units.
-		postionX -=75;
+		positionX -=75;
 	}
 }

@@ -29,7 +29,7 @@ public class GameOverUI : MonoBehaviour {
 		score.text = "" +state.GameScore ();
 		level.text = "" + GameConfig.currentLevel;
 		kills.text = "" +state.GetKillCount();
-		time.text = "" + TimeUtils.secToTime(state.GetContiuneTime());
+		time.text = "" + TimeUtils.secToTime(state.GetContinueTime());
         GameConfig.stateBuffer = false;
         // Pauses gameplay behind the results screen until OverClick.
         Time.timeScale = 0;

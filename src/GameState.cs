@@ -36,7 +36,7 @@ public class GameState
 		private int enemyCount;
 		private int killCount;
 		private int killScore;
-		private float contiuneTime;
+		private float continueTime;
 		
 		
 		public void StateInit ()
@@ -67,7 +67,7 @@ public class GameState
 				enemyCount = 0;
 				killCount = 0;
 				killScore = 0;
-				contiuneTime = 0;
+				continueTime = 0;
 				
 				hpPoint = 0;
 				mpPoint = 0;
@@ -424,13 +424,13 @@ public class GameState
 		{
 				// Play time is measured from this moment of Time.time, and the score restarts
 				// here, not in StateInit.
-				contiuneTime = Time.time;
+				continueTime = Time.time;
 				killScore = 0;
 		}
 		
-		public int GetContiuneTime ()
+		public int GetContinueTime ()
 		{
-				return (int)(Time.time - contiuneTime);
+				return (int)(Time.time - continueTime);
 		}
 		
 		public int GameScore ()
@@ -438,18 +438,18 @@ public class GameState
 				return killScore;
 		}
 		
-		public void GameOver (bool isCompeled)
+		public void GameOver (bool isCompleted)
 		{
 				int killEnemy = GameData.GetInt ("KillEnemy", 0);
-				if (isCompeled) {
+				if (isCompleted) {
 						// Completing the game adds 20000 minus the seconds played, so faster runs
 						// score higher.
-						killScore += 20000 - GetContiuneTime ();
+						killScore += 20000 - GetContinueTime ();
 				}
 				GameData.SetInt ("KillEnemy", killEnemy + GetKillCount ());
 				// Kill and time totals add up over all runs, unlike the score, which keeps only
 				// the best.
-				GameData.SetInt ("GameTime", GameData.GetInt ("GameTime", 0) + GetContiuneTime ());
+				GameData.SetInt ("GameTime", GameData.GetInt ("GameTime", 0) + GetContinueTime ());
 				int top = GameData.GetInt ("GameScore", 0);
 				if (top < killScore) {
 						// The best score is reported online only when some network is reachable;

@@ -43,7 +43,7 @@ public class HealthControl
     /// <summary>
     /// Armour with def &gt;= 0 removes the share 0.06*def/(1+0.06*def) of the hit, which approaches
     /// but never reaches 100%. For def 10 that is 0.6/1.6 = 0.375, so a 100 hit costs 62.5. With
-    /// the magic shield up, the result is further scaled by mgaicDunDef.
+    /// the magic shield up, the result is further scaled by magicDunDef.
     /// </summary>
     public void PlayerHit(float damage)
     {
@@ -51,7 +51,7 @@ public class HealthControl
         {
             if (hp.isMagicDun)
             {
-                hp.CurrentHealth -= (damage - damage * (hp.def * 0.06f / (1 + 0.06f * hp.def))) * hp.mgaicDunDef;
+                hp.CurrentHealth -= (damage - damage * (hp.def * 0.06f / (1 + 0.06f * hp.def))) * hp.magicDunDef;
             }
             else
             {
@@ -63,7 +63,7 @@ public class HealthControl
         {
             if (hp.isMagicDun)
             {
-                hp.CurrentHealth -= damage * (2 - Mathf.Pow(0.94f, -hp.def)) * hp.mgaicDunDef;
+                hp.CurrentHealth -= damage * (2 - Mathf.Pow(0.94f, -hp.def)) * hp.magicDunDef;
             }
             else
             {
@@ -304,7 +304,7 @@ public class HealthControl
         hp.def = GameState.GetInstance().GetPlayerDef(hp.currentLevel);
         hp.damage = GameState.GetInstance().GetPlayerDamage(hp.currentLevel);
         hp.magicDamage = GameState.GetInstance().GetPlayerMagicDamage(hp.currentLevel);
-        hp.cirt = GameState.GetInstance().GetPlayerCritProbability();
+        hp.crit = GameState.GetInstance().GetPlayerCritProbability();
         hp.vampire = GameState.GetInstance().GetPlayerVampire();
         hp.armorWeaken = GameState.GetInstance().GetPlayerEnemyArmor();
         uiDisplay.SendMessage("ChangeItem");

@@ -11,7 +11,7 @@ public class HealthPlayer : MonoBehaviour {
 	public float def;
 	public int damage;
 	public int magicDamage;
-	public int cirt;
+	public int crit;
 	public float vampire;
 	public int armorWeaken;
 	public int currentLevel = 1;
@@ -20,7 +20,7 @@ public class HealthPlayer : MonoBehaviour {
 	public bool Dead;
 	public bool isOnce;
 	public bool isMagicDun;
-	public float mgaicDunDef = 1;
+	public float magicDunDef = 1;
 	bool isInit;
 
 	void Update () {
@@ -34,7 +34,7 @@ public class HealthPlayer : MonoBehaviour {
 			def = gs.GetPlayerDef (currentLevel);
 			damage = gs.GetPlayerDamage (currentLevel);
 			magicDamage = gs.GetPlayerMagicDamage (currentLevel);
-			cirt = gs.GetPlayerCritProbability ();
+			crit = gs.GetPlayerCritProbability ();
 			vampire = gs.GetPlayerVampire ();
 			armorWeaken = gs.GetPlayerEnemyArmor ();
 			isInit = true;

@@ -325,7 +325,7 @@ public class HomePageUI : MonoBehaviour {
 		TweenScale.Begin(rechargeBtn, animTime, Vector3.zero);
 	}
 
-	void ConfigEnadble() {
+	void ConfigEnable() {
 		TweenScale.Begin(configPlay, animTime, Vector3.one);
 		TweenScale.Begin(configBack, animTime, Vector3.one);
 		TweenPosition.Begin(configSkillBg, animTime, new Vector3(642, 0, 0));
@@ -338,7 +338,7 @@ public class HomePageUI : MonoBehaviour {
 
 	/// <summary>
 	/// Moves each config widget back off screen. The skill slots leave by different routes (up,
-	/// right, right, down), so the position sets here and in ConfigEnadble must be kept in step.
+	/// right, right, down), so the position sets here and in ConfigEnable must be kept in step.
 	/// </summary>
 	void ConfigDisable() {
 		TweenScale.Begin(configPlay, animTime, Vector3.zero);
@@ -360,7 +360,7 @@ public class HomePageUI : MonoBehaviour {
 		// Waits for the 1.5-second camera tween so the config widgets only fly in after the camera
 		// has reached its close-up view.
 		yield return new WaitForSeconds(1.5f);
-		ConfigEnadble();
+		ConfigEnable();
 	}
 
 	IEnumerator WaitHomePage() {

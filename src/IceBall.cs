@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class IceBall : MonoBehaviour {
-	float durtionTime =2;
+	float durationTime =2;
 
 	void Start () {
 	

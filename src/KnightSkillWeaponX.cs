@@ -5,7 +5,7 @@ public class KnightSkillWeaponX : MonoBehaviour {
     GameObject player;
 	bool isOnce;
 	int damage;
-	float durtionTime  = 3;
+	float durationTime  = 3;
 
 	void Start () {
 	
@@ -27,12 +27,12 @@ public class KnightSkillWeaponX : MonoBehaviour {
 		}
 		gameObject.rigidbody.velocity = gameObject.transform.forward*30;
 
-		durtionTime -=Time.deltaTime;
-		if(durtionTime<=0){
+		durationTime -=Time.deltaTime;
+		if(durationTime<=0){
 			PoolManager.Pools["SkillCache"].Despawn(transform);
 			isOnce =false;
 			// Reset here because the pool reuses this instance and Start does not run again.
-			durtionTime =3;
+			durationTime =3;
 		}
 	}
 

@@ -79,9 +79,9 @@ public class LocomotionPlayer : MonoBehaviour {
         // Convert joystick input in World space
         Vector3 moveDirection = referentialShift * stickDirection;
 
-        Vector2 axisSqared = new Vector2(horizontal, vertical);
+        Vector2 axis = new Vector2(horizontal, vertical);
         // Diagonal keyboard input has a magnitude of about 1.41, so it is clamped to 1.
-        speed = Mathf.Clamp( axisSqared.magnitude,0,1);
+        speed = Mathf.Clamp( axis.magnitude,0,1);
         // calculate direction and make sure to record -1 if it is the opposite direction to what it's facing
         if (speed > 0.01f)
         {

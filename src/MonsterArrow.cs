@@ -5,7 +5,7 @@ public class MonsterArrow : MonoBehaviour {
 
     private HealthControl hc;
     private CastleControl cc;
-    private float durtionTime = 2f;
+    private float durationTime = 2f;
 
     // Use this for initialization
     void Start () {
@@ -18,14 +18,14 @@ public class MonsterArrow : MonoBehaviour {
         // 25 units per second for two seconds gives about 50 units of range.
         transform.Translate(Vector3.forward * Time.deltaTime * 25);
 
-        durtionTime -= Time.deltaTime;
+        durationTime -= Time.deltaTime;
 
-        if (durtionTime <= 0)
+        if (durationTime <= 0)
         {
             PathologicalGames.PoolManager.Pools["SkillCache"].Despawn(transform);
             // Reset for reuse: Start runs once per pooled instance, so each spawn needs a fresh
             // two seconds.
-            durtionTime = 2f;
+            durationTime = 2f;
         }
     }
     void OnTriggerEnter(Collider col)
@@ -38,7 +38,7 @@ public class MonsterArrow : MonoBehaviour {
             if (gameObject.transform.gameObject.activeInHierarchy)
             {
                 PathologicalGames.PoolManager.Pools["SkillCache"].Despawn(transform);
-                durtionTime = 2f;
+                durationTime = 2f;
             }
         }
         if(col.gameObject.tag == "Castle")
@@ -48,7 +48,7 @@ public class MonsterArrow : MonoBehaviour {
             if (gameObject.transform.gameObject.activeInHierarchy)
             {
                 PathologicalGames.PoolManager.Pools["SkillCache"].Despawn(transform);
-                durtionTime = 2f;
+                durationTime = 2f;
             }
         }
     }

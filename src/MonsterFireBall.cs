@@ -7,7 +7,7 @@ public class MonsterFireBall : MonoBehaviour {
 	public float damage;
 	HealthControl hc;
 	CastleControl cc;
-	float durtionTime =2;
+	float durationTime =2;
 
 	void Start () {
 		hc = HealthControl.GetInstance();
@@ -19,10 +19,10 @@ public class MonsterFireBall : MonoBehaviour {
 		// second life.
 		transform.Translate(Vector3.forward*Time.deltaTime*15);
 
-		durtionTime -=Time.deltaTime;
-		if(durtionTime<=0){
+		durationTime -=Time.deltaTime;
+		if(durationTime<=0){
 			PoolManager.Pools["SkillCache"].Despawn(transform);
-			durtionTime =2;
+			durationTime =2;
 		}
 	}
 
@@ -34,7 +34,7 @@ public class MonsterFireBall : MonoBehaviour {
             if (transform.gameObject.activeInHierarchy)
             {
                 PoolManager.Pools["SkillCache"].Despawn(transform);
-                durtionTime =2;
+                durationTime =2;
             }
 		}
 		// Player and castle are checked separately, so each tag applies its own damage.
@@ -43,7 +43,7 @@ public class MonsterFireBall : MonoBehaviour {
             if (transform.gameObject.activeInHierarchy)
             {
                 PoolManager.Pools["SkillCache"].Despawn(transform);
-                durtionTime =2;
+                durationTime =2;
             }
 		}
 	}

@@ -7,7 +7,7 @@ public class MonsterLightBall : MonoBehaviour {
 	public float damage;
 	HealthControl hc;
 	CastleControl cc;
-	float durtionTime =2;
+	float durationTime =2;
 	
 	void Start () {
 		hc = HealthControl.GetInstance();
@@ -18,10 +18,10 @@ public class MonsterLightBall : MonoBehaviour {
 		// 20 units per second over a 2 second life gives a range of 40 units.
 		transform.Translate(Vector3.forward*Time.deltaTime*20);
 		
-		durtionTime -=Time.deltaTime;
-		if(durtionTime<=0){
+		durationTime -=Time.deltaTime;
+		if(durationTime<=0){
 			PoolManager.Pools["SkillCache"].Despawn(transform);
-			durtionTime =2;
+			durationTime =2;
 		}
 	}
 	
@@ -32,7 +32,7 @@ public class MonsterLightBall : MonoBehaviour {
             if (transform.gameObject.activeInHierarchy)
             {
                 PoolManager.Pools["SkillCache"].Despawn(transform);
-                durtionTime =2;
+                durationTime =2;
             }
 		}
 		if(col.gameObject.tag.Equals("Castle")){
@@ -40,7 +40,7 @@ public class MonsterLightBall : MonoBehaviour {
             if (transform.gameObject.activeInHierarchy)
             {
                 PoolManager.Pools["SkillCache"].Despawn(transform);
-                durtionTime =2;
+                durationTime =2;
             }
 		}
 	}

@@ -4,7 +4,7 @@ using PathologicalGames;
 public class PriestSkillHammer : MonoBehaviour {
     GameObject player;
 	bool isOnce;
-    float durtionTime = 5f;
+    float durationTime = 5f;
 
 	void Start () {
 	
@@ -22,13 +22,13 @@ public class PriestSkillHammer : MonoBehaviour {
 			isOnce = true;
 		}
 
-		durtionTime -=Time.deltaTime;
-		if(durtionTime<=0){
+		durationTime -=Time.deltaTime;
+		if(durationTime<=0){
 			PoolManager.Pools["SkillCache"].Despawn(transform);
 			isOnce =false;
 			// The timer and flag are reset so the next spawn from the pool repositions and lasts 5
 			// seconds again.
-			durtionTime =5f;
+			durationTime =5f;
 		}
 	}
 }

@@ -4,7 +4,7 @@ using PathologicalGames;
 public class PriestSkillLight : MonoBehaviour {
 	GameObject player;
 	bool isOnce;
-	float durtionTime  = 2;
+	float durationTime  = 2;
 
 	void Start () {
 	
@@ -28,11 +28,11 @@ public class PriestSkillLight : MonoBehaviour {
 			isOnce = true;
 		}
 
-		durtionTime -=Time.deltaTime;
-		if(durtionTime<=0){
+		durationTime -=Time.deltaTime;
+		if(durationTime<=0){
 			PoolManager.Pools["SkillCache"].Despawn(transform);
 			isOnce =false;
-			durtionTime =2;
+			durationTime =2;
 		}
 	}
 }

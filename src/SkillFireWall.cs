@@ -7,7 +7,7 @@ public class SkillFireWall : MonoBehaviour {
 	float hitTime;
 	BoxCollider bc;
 	int damage;
-	float durtionTime ;
+	float durationTime ;
 
 	void Start () {
 		
@@ -25,7 +25,7 @@ public class SkillFireWall : MonoBehaviour {
 			// Level 2 with magic damage 60 gives 100 + 30 = 130 per hit.
 			damage = 50*GameState.GetInstance().GetSkillLevel(1)+(int)(HealthControl.GetInstance().GetPlayerMagicDamage()*0.5f);
 			isOnce =true;
-			durtionTime = 8;
+			durationTime = 8;
 		}
 
 		// Re-enables the collider one second after the last hit, so enemies in the wall are hit
@@ -34,11 +34,11 @@ public class SkillFireWall : MonoBehaviour {
 			bc.enabled = true;
 		}
 
-		durtionTime-=Time.deltaTime;
-		if(durtionTime<=0){
+		durationTime-=Time.deltaTime;
+		if(durationTime<=0){
 			// Zeroed, not reset to 8, because the setup block sets the duration again on the next
 			// spawn.
-			durtionTime=0;
+			durationTime=0;
 			PoolManager.Pools["SkillCache"].Despawn(transform);
 			isOnce =false;
 		}

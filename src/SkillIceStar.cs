@@ -6,7 +6,7 @@ public class SkillIceStar : MonoBehaviour {
 	bool isOnce;
 	float hitTime;
 	float soundTime;
-	float durtionTime =6;
+	float durationTime =6;
 
 	void Start () {
 	
@@ -26,11 +26,11 @@ public class SkillIceStar : MonoBehaviour {
 		// Drifts slowly at 2.5 units per second for 6 seconds, about 15 units.
 		gameObject.rigidbody.velocity = gameObject.transform.forward*2.5f;
 
-		durtionTime -=Time.deltaTime;
-		if(durtionTime<=0){
+		durationTime -=Time.deltaTime;
+		if(durationTime<=0){
 			PoolManager.Pools["SkillCache"].Despawn(transform);
 			isOnce =false;
-			durtionTime =6;
+			durationTime =6;
 		}
 
         // Drops an iceBallBase from the pool every 0.15 seconds, about 40 over the 6 second life.

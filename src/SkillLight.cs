@@ -5,7 +5,7 @@ public class SkillLight : MonoBehaviour {
     GameObject player;
 	bool isOnce;
 	int damage;
-	float durtionTime  = 3;
+	float durationTime  = 3;
 
 	void Start () {
 	
@@ -27,11 +27,11 @@ public class SkillLight : MonoBehaviour {
 		// damage.
 		gameObject.rigidbody.velocity = gameObject.transform.forward*30;
 		
-		durtionTime -=Time.deltaTime;
-		if(durtionTime<=0){
+		durationTime -=Time.deltaTime;
+		if(durationTime<=0){
 			PoolManager.Pools["SkillCache"].Despawn(transform);
 			isOnce =false;
-			durtionTime =3;
+			durationTime =3;
 		}
 	}
 

@@ -52,18 +52,18 @@ public class StoreItemClick : MonoBehaviour {
 		if(itemID<99)
 		{
 			//装备 
-			ItemModel moel = ItemAttr.GetInstance().GetItemAttr(itemID);
+			ItemModel model = ItemAttr.GetInstance().GetItemAttr(itemID);
 			//购买书否拥有装备欄位
 			if(ItemManger.GetInstance().GetEquipmentState())
 			{
 				//检查金币 进行购买
 				//购买需要角色的金币足够
-				if(ownCoin>=moel.coins)
+				if(ownCoin>=model.coins)
 				{
 					//购买装备
 					ItemManger.GetInstance().AddEquipment(itemID);
 					//扣钱
-					HealthControl.GetInstance().BuyItem(moel.coins);
+					HealthControl.GetInstance().BuyItem(model.coins);
 					//购买成功改变界面的信息改变信息
 					HealthControl.GetInstance().ChangeItem();
 					GameAudioManger.playerAudio.PlayerStoreSound(true);
