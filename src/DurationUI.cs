@@ -31,24 +31,24 @@ public class DurationUI : MonoBehaviour {
 	
 	}
     
-    void UseSkill(string temp)
+    void UseSkill(string data)
     {
 		// Everything after the first '#' is the sprite name and everything before it is the
 		// duration in seconds; a missing '#' makes the duration parse fail.
-		string str =temp.Substring(temp.IndexOf("#") +1,temp.Length - temp.IndexOf("#")-1);
+		string str =data.Substring(data.IndexOf("#") +1,data.Length - data.IndexOf("#")-1);
 		Vector3 pos =new Vector3(positionX,-170,0);
         GameObject go = Instantiate(skillDuration) as GameObject;
 		go.GetComponent<UISprite>().spriteName =str;
       	go.transform.parent = parentTransform;
         go.transform.localPosition = pos;
         go.transform.localScale = Vector3.one;
-		go.GetComponent<DurationDisplay>().time = float.Parse(temp.Substring(0,temp.IndexOf("#")));
+		go.GetComponent<DurationDisplay>().time = float.Parse(data.Substring(0,data.IndexOf("#")));
 		// Each active skill timer is placed 75 units to the right of the one before.
 		positionX +=75;
     }
-    void UseBuffer(string temp)
+    void UseBuffer(string data)
     {
-		string str =temp.Substring(temp.IndexOf("#") +1,temp.Length - temp.IndexOf("#")-1);
+		string str =data.Substring(data.IndexOf("#") +1,data.Length - data.IndexOf("#")-1);
 		// The buff icon has a fixed spot left of the skill icons, which start at 220.
 		Vector3 pos =new Vector3(145,-170,0);
 		GameObject go = Instantiate(skillDuration) as GameObject;
@@ -56,7 +56,7 @@ public class DurationUI : MonoBehaviour {
 		go.transform.parent = parentTransform;
 		go.transform.localPosition = pos;
 		go.transform.localScale = Vector3.one;
-		go.GetComponent<DurationDisplay>().time = float.Parse(temp.Substring(0,temp.IndexOf("#")));
+		go.GetComponent<DurationDisplay>().time = float.Parse(data.Substring(0,data.IndexOf("#")));
 
     }
 	

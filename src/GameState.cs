@@ -348,7 +348,7 @@ public class GameState
 		}
 		
 		//0:普通攻击1:技能升级2:技能升级3:技能升级4:技能攻击5:战士技能
-		public void Skill1LevelUp (int index)
+		public void SkillLevelUp (int index)
 		{
 				// A point is spent even when the chosen skill is already at its cap or the index
 				// is unknown, and nothing checks that points remain.

@@ -546,12 +546,12 @@ public class PlayUI : MonoBehaviour
         //玩家魔法值回复
         mpRecoveryPoint = gs.GetPlayerMpRecovery(hc.GetCurrentLevel());
         ItemManger itemManger = ItemManger.GetInstance();
-        int[] itemManger1 = itemManger.GetItemArray();
+        int[] itemArray = itemManger.GetItemArray();
         for (int i = 0; i < 6; i++)
         {
-            if (itemManger1[i] != 0)
+            if (itemArray[i] != 0)
             {
-                item[i].spriteName = ("item" + itemManger1[i]);
+                item[i].spriteName = ("item" + itemArray[i]);
             }
             else
             {
@@ -826,7 +826,7 @@ public class PlayUI : MonoBehaviour
                     if (skillLevel1.activeInHierarchy)
                     {
                         levelUpIndex = 1;
-                        gs.Skill1LevelUp(1);
+                        gs.SkillLevelUp(1);
                     }
                 }
                 break;
@@ -836,7 +836,7 @@ public class PlayUI : MonoBehaviour
                     if (skillLevel2.activeInHierarchy)
                     {
                         levelUpIndex = 2;
-                        gs.Skill1LevelUp(2);
+                        gs.SkillLevelUp(2);
                     }
                 }
                 break;
@@ -846,7 +846,7 @@ public class PlayUI : MonoBehaviour
                     if (skillLevel3.activeInHierarchy)
                     {
                         levelUpIndex = 3;
-                        gs.Skill1LevelUp(3);
+                        gs.SkillLevelUp(3);
                     }
                 }
                 break;
@@ -856,7 +856,7 @@ public class PlayUI : MonoBehaviour
                     if (skillLevel4.activeInHierarchy)
                     {
                         levelUpIndex = 4;
-                        gs.Skill1LevelUp(4);
+                        gs.SkillLevelUp(4);
                     }
                 }
                 break;
@@ -864,7 +864,7 @@ public class PlayUI : MonoBehaviour
                 if (GameConfig.attr_levelup)
                 {
                     levelUpIndex = 5;
-                    gs.Skill1LevelUp(5);
+                    gs.SkillLevelUp(5);
                 }
                 break;
         }

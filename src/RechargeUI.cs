@@ -56,10 +56,10 @@ public class RechargeUI : MonoBehaviour {
     private List<RechargeModel> GetRechargeInfo()
     {
         List<RechargeModel> list = new List<RechargeModel>();
-        DataManger temp = DataManger.GetInstance();
+        DataManger dm = DataManger.GetInstance();
         for (int i = 0; i < 5; i++)
         {
-            list.Add(temp.GetRechargeData(i));
+            list.Add(dm.GetRechargeData(i));
         }
         return list;
     }

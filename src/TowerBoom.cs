@@ -19,11 +19,11 @@ public class TowerBoom : MonoBehaviour {
 	void OnTriggerEnter(Collider col){
 		if(col.gameObject.tag.Equals("Enemy")) {
 			HealthAI health = col.transform.GetComponent("HealthAI") as HealthAI;
-			int def = CastleControl.GetInstance().GetCastleAttack();
+			int attack = CastleControl.GetInstance().GetCastleAttack();
 			if (health) {
 				// Armour reduction def*0.06/(1+0.06*def): armour 10 removes 0.6/1.6 = 37.5%, so
 				// 100 becomes 62.
-				int damage =(int)(def-def* (health.def*0.06f)/(1+0.06f*health.def));
+				int damage =(int)(attack-attack* (health.def*0.06f)/(1+0.06f*health.def));
 
 				health.CurrentHealth -=  damage;
 				health.hit(damage,false);

@@ -195,7 +195,7 @@ public class HeroTests : GameTest
 	{
 		Play ();
 		for (int skill = 1; skill <= 4; skill++)
-			GameState.GetInstance ().Skill1LevelUp (skill);
+			GameState.GetInstance ().SkillLevelUp (skill);
 		HealthAI enemy = Enemy ();
 		enemy.CurrentHealth = 100000;
 		Assert.Equal (86, Damage (enemy, "KnightSkillWeaponX", "KnightSkillWeaponX"));

@@ -31,7 +31,7 @@ public class RulesTests : GameTest
 		gs.StateInit ();
 		Assert.Equal (800, gs.GetPlayerHp (1));
 		Assert.Equal (960, gs.GetPlayerHp (3));
-		gs.Skill1LevelUp (5);
+		gs.SkillLevelUp (5);
 		ItemManger.GetInstance ().AddEquipment (56);
 		Assert.Equal (946, gs.GetPlayerHp (1));
 		Assert.Equal (17.5f, gs.GetPlayerHpRecovery (1));
@@ -50,9 +50,9 @@ public class RulesTests : GameTest
 		GameState gs = GameState.GetInstance ();
 		gs.StateInit ();
 		for (int i = 0; i < 11; i++)
-			gs.Skill1LevelUp (1);
+			gs.SkillLevelUp (1);
 		for (int i = 0; i < 6; i++)
-			gs.Skill1LevelUp (4);
+			gs.SkillLevelUp (4);
 		Assert.Equal (10, gs.GetSkillLevel (1));
 		Assert.Equal (5, gs.GetSkillLevel (4));
 		Assert.Equal (1 - 17, gs.GetSkillPoint ());
