@@ -50,11 +50,10 @@ public class ItemManger {
 		return equipmentArray;
 	}
 	public int GetItemPrice(int index){
-		ItemModel itemModel=new ItemModel();
 		ItemAttr itemAttr=ItemAttr.GetInstance();
 		// An empty slot holds 0, which GetItemAttr rejects, so only call this for an occupied
 		// slot.
-		itemModel=itemAttr.GetItemAttr(equipmentArray[index]);
+		ItemModel itemModel=itemAttr.GetItemAttr(equipmentArray[index]);
 		return itemModel.coins;
 	}
 	/// <summary>

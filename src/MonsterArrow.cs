@@ -35,7 +35,7 @@ public class MonsterArrow : MonoBehaviour {
             hc.PlayerHit(damage);
 
             // Skip despawning an arrow already inactive in the pool.
-            if (gameObject.transform.gameObject.activeInHierarchy)
+            if (gameObject.activeInHierarchy)
             {
                 PathologicalGames.PoolManager.Pools["SkillCache"].Despawn(transform);
                 durationTime = 2f;
@@ -45,7 +45,7 @@ public class MonsterArrow : MonoBehaviour {
         {
             cc.CastleHit(damage);
 
-            if (gameObject.transform.gameObject.activeInHierarchy)
+            if (gameObject.activeInHierarchy)
             {
                 PathologicalGames.PoolManager.Pools["SkillCache"].Despawn(transform);
                 durationTime = 2f;

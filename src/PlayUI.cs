@@ -277,7 +277,7 @@ public class PlayUI : MonoBehaviour
         playerDef.text = string.Empty + hc.GetPlayerDef();
         playerDamage.text = string.Empty + hc.GetPlayerDamage();
         playerMagicDamage.text = string.Empty + hc.GetPlayerMagicDamage();
-        playerExpSlider.fillAmount = (float)hc.GetCurrentExp() / (float)playerLevelUpExp;
+        playerExpSlider.fillAmount = (float)hc.GetCurrentExp() / playerLevelUpExp;
         currentLv.text = lvStr + " :" + GameConfig.currentLevel;
         enemyNum.text = enemyNumStr + " :" + gs.GetEnemyCount();
         //重生时间计算
@@ -413,7 +413,7 @@ public class PlayUI : MonoBehaviour
     /// </summary>
     private void SkillTipsOn(string tips)
     {
-        ((Transform)PoolManager.Pools["SkillCache"].Spawn("SkillTips", this.transform)).GetComponent<UILabel>().text = tips;
+        PoolManager.Pools["SkillCache"].Spawn("SkillTips", this.transform).GetComponent<UILabel>().text = tips;
     }
     /// <summary>
     /// 是否需要CD

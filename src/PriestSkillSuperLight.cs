@@ -28,7 +28,7 @@ public class PriestSkillSuperLight : MonoBehaviour {
 			int damage = 500 * GameState.GetInstance().GetSkillLevel(4);
 			if (health) {
 				health.CurrentHealth -=  damage ;
-				health.hit(damage,false);;
+				health.hit(damage,false);
 				// Only the first enemy with HealthAI takes damage, and the collider stays off for
 				// the rest of this instance's life.
 				gameObject.GetComponent<BoxCollider>().enabled =false;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine;
 /// <summary>
 /// 里关卡专用 购买物品
 /// </summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine;
 using PathologicalGames;
 /// <summary>
 ///提示工具类 用于提示框

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine;
 
 public class Wheel : MonoBehaviour {
 	public Vector3 vector;
