@@ -198,40 +198,40 @@ public class GameState
 				// The counter is decremented even when the hero is dead, so the wave can still
 				// end.
 				enemyCount--;
-				HealthControl pv = HealthControl.GetInstance ();
+				HealthControl hc = HealthControl.GetInstance ();
 				// A dead hero gets no kill, score, experience or coins.
-				if (!pv.IsDead ()) {
+				if (!hc.IsDead ()) {
 						KillCount ();
 						// Random.Range with ints excludes the upper bound, so the base is 15 to
 						// 19; at level 2 a kill scores 25 to 29.
 						killScore += (Random.Range (15, 20) + 5 * GameConfig.currentLevel);
-						pv.killEnemy (GetEnemyExp (), GetEnemyCoins ());
+						hc.killEnemy (GetEnemyExp (), GetEnemyCoins ());
 						// At most one level-up per kill, each giving one skill point.
-						if (pv.GetCurrentExp () >= GetLevelUpExp (pv.GetCurrentLevel ())) {				
+						if (hc.GetCurrentExp () >= GetLevelUpExp (hc.GetCurrentLevel ())) {				
 								playerSkillPoint++;
-								pv.Levelup ();
+								hc.Levelup ();
 						}
 				}
 				// Clamped to zero so extra kill reports cannot push the count negative before the
 				// next SetEnemyCount adds to it.
 				if (enemyCount <= 0) {
 						enemyCount = 0;
-						pv.EnemyCD ();
+						hc.EnemyCD ();
 				}
 		}
 		
 		public void KillBoss ()
 		{
 				KillCount ();
-				HealthControl pv = HealthControl.GetInstance ();
+				HealthControl hc = HealthControl.GetInstance ();
 				// Boss score is level*100 up to level*200 minus one, because the int upper bound
 				// is excluded.
 				killScore += (Random.Range (GameConfig.currentLevel * 100, GameConfig.currentLevel * 200));
-				pv.killEnemy (GetBossExp (), GetBossCoins ());
-				if (pv.GetCurrentExp () >= GetLevelUpExp (pv.GetCurrentLevel ())) {
+				hc.killEnemy (GetBossExp (), GetBossCoins ());
+				if (hc.GetCurrentExp () >= GetLevelUpExp (hc.GetCurrentLevel ())) {
 						
 						playerSkillPoint++;
-						pv.Levelup ();
+						hc.Levelup ();
 				}
 		}
 

@@ -212,23 +212,23 @@ public class HealthControl
         hp.currentLevel += 1;
         hp.currentExp = 0;
 
-        float hpA = hp.MaxHealth;
+        float oldMaxHp = hp.MaxHealth;
         hp.MaxHealth = GameState.GetInstance().GetPlayerHp(hp.currentLevel);
         // When below max, current health gains only the rise in max, so missing health stays
         // missing. A full or overfull value is clamped to the new max.
         if (hp.CurrentHealth < hp.MaxHealth)
         {
-            hp.CurrentHealth += (hp.MaxHealth - hpA);
+            hp.CurrentHealth += (hp.MaxHealth - oldMaxHp);
         }
         else {
             hp.CurrentHealth = hp.MaxHealth;
         }
 
-        float hmpA = hp.MaxMp;
+        float oldMaxMp = hp.MaxMp;
         hp.MaxMp = GameState.GetInstance().GetPlayerMp(hp.currentLevel);
         if (hp.currentMp < hp.MaxMp)
         {
-            hp.currentMp += (hp.MaxMp - hmpA);
+            hp.currentMp += (hp.MaxMp - oldMaxMp);
         }
         else {
             hp.currentMp = hp.MaxMp;
@@ -281,21 +281,21 @@ public class HealthControl
     {
         // Unlike Levelup, this rebuilds every stat from GameState, so values set through
         // PlayerDefUp or PlayerDamageUp are overwritten.
-        float hpA = hp.MaxHealth;
+        float oldMaxHp = hp.MaxHealth;
         hp.MaxHealth = GameState.GetInstance().GetPlayerHp(hp.currentLevel);
         if (hp.CurrentHealth < hp.MaxHealth)
         {
-            hp.CurrentHealth += (hp.MaxHealth - hpA);
+            hp.CurrentHealth += (hp.MaxHealth - oldMaxHp);
         }
         else {
             hp.CurrentHealth = hp.MaxHealth;
         }
 
-        float hmpA = hp.MaxMp;
+        float oldMaxMp = hp.MaxMp;
         hp.MaxMp = GameState.GetInstance().GetPlayerMp(hp.currentLevel);
         if (hp.currentMp < hp.MaxMp)
         {
-            hp.currentMp += (hp.MaxMp - hmpA);
+            hp.currentMp += (hp.MaxMp - oldMaxMp);
         }
         else {
             hp.currentMp = hp.MaxMp;

@@ -45,13 +45,13 @@ public class HeroManager : MonoBehaviour
 		/// Each hero's model and its display object are toggled together; unmatched roles leave
 		/// every object in its scene state.
 		/// </summary>
-		private void  Hero (bool isWar,bool isWar2, bool isWar3)
+		private void  Hero (bool isKnight,bool isPaladin, bool isMage)
 		{
-				knight.SetActive (isWar);
-				knightDis.SetActive (isWar);
-				paladin.SetActive (isWar2);
-				paladinDis.SetActive (isWar2);
-				mage.SetActive (isWar3);
-				mageDis.SetActive (isWar3);
+				knight.SetActive (isKnight);
+				knightDis.SetActive (isKnight);
+				paladin.SetActive (isPaladin);
+				paladinDis.SetActive (isPaladin);
+				mage.SetActive (isMage);
+				mageDis.SetActive (isMage);
 		}
 }
